@@ -54,11 +54,13 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void DifficultyClearsTheBoardAndHardBlocks () {
+	public void DifficultyClearsTheBoardAndMediumAndHardBlock () {
 		string[] frame = LastFrame ("400 300", "660 170");
 		Assert.Equal (new[] { "grid", "reset", "cross", "oneplayer", "twoplayer50", "easy50", "medium50", "hard" }, Names (frame));
 
 		Assert.Contains ("cross (450, 525, 100, -150)", LastFrame ("660 170", "400 300", "300 450"));
+		// medium, the player opening: naught 0,0 and 1,0, and the computer blocks at 2,0
+		Assert.Contains ("cross (450, 525, 100, -150)", LastFrame ("660 250", "45 490", "300 150", "400 150"));
 	}
 
 	[Fact]

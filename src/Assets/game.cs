@@ -194,10 +194,6 @@ public class game : MonoBehaviour {
 	}
 
 	void aiMove(){
-		AiMove d = getBestAiMove(2);
-		gameboard[d.x,d.y] = 2;
-	}
-	AiMove getBestAiMove(int player){
 		// set clever depending on difficulty
 		if(difficulty == 1){
 			clever = 3;
@@ -206,6 +202,10 @@ public class game : MonoBehaviour {
 		}else if(difficulty == 3){
 			clever = 10;
 		}
+		AiMove d = getBestAiMove(2);
+		gameboard[d.x,d.y] = 2;
+	}
+	AiMove getBestAiMove(int player){
 		
 		
 		AiMove toCheck;
@@ -233,8 +233,9 @@ public class game : MonoBehaviour {
 						//get best score for othe rplayer
 						if(player == 2){
 							if(clever >1){
-								toCheck.score = getBestAiMove(1).score;
 								clever --;
+								toCheck.score = getBestAiMove(1).score;
+								clever ++;
 							}else{
 								toCheck.score = 0;
 							}
