@@ -57,8 +57,8 @@ public class game : MonoBehaviour {
 		int buttonwidth = Screen.width / 8;
 		int buttonheight = Screen.height / 4;
 		
-		float here = Screen.width/2 - buttonwidth * 1.5f;
-		float okthen = Screen.height/2 - buttonheight*1.5f;
+		float boardx = Screen.width/2 - buttonwidth * 1.5f;
+		float boardy = Screen.height/2 - buttonheight*1.5f;
 		
 		if(Input.GetMouseButtonDown (0)){
 			Vector3 p = Input.mousePosition;
@@ -73,13 +73,12 @@ public class game : MonoBehaviour {
 				clearBoard();
 			}
 			//1p
-			int ooo = Screen.width / 4;
-			int aaa = Screen.height / -9;
-			float here2 = Screen.width - ooo*1.2f;
-			float okthen2 = aaa* -1.2f;
+			int menuwidth = Screen.width / 4;
+			int menuheight = Screen.height / -9;
+			float menux = Screen.width - menuwidth*1.2f;
 			
-			if(p.x > here2 && p.x < here2 + ooo &&
-			   p.y < Screen.height + aaa*1.2f && p.y > Screen.height + aaa*1.2f + aaa){
+			if(p.x > menux && p.x < menux + menuwidth &&
+			   p.y < Screen.height + menuheight*1.2f && p.y > Screen.height + menuheight*1.2f + menuheight){
 				
 				if(gamemode == 2){
 					gamemode = 1;
@@ -87,8 +86,8 @@ public class game : MonoBehaviour {
 				}
 			}
 			//2p
-			else if(	p.x > here2 && p.x < here2 + ooo &&
-			        p.y < Screen.height + aaa*1.2f*2 && p.y > Screen.height + aaa*1.2f*2 + aaa &&
+			else if(	p.x > menux && p.x < menux + menuwidth &&
+			        p.y < Screen.height + menuheight*1.2f*2 && p.y > Screen.height + menuheight*1.2f*2 + menuheight &&
 			        gamemode == 1){
 				
 				gamemode = 2;
@@ -97,8 +96,8 @@ public class game : MonoBehaviour {
 			}
 			
 			//easy
-			if(p.x > here2 && p.x < here2 + ooo &&
-			   p.y < Screen.height + aaa*1.2f*3 && p.y > Screen.height + aaa*1.2f*3 + aaa){
+			if(p.x > menux && p.x < menux + menuwidth &&
+			   p.y < Screen.height + menuheight*1.2f*3 && p.y > Screen.height + menuheight*1.2f*3 + menuheight){
 				
 				if(difficulty == 2 || difficulty == 3){
 					difficulty = 1;
@@ -106,8 +105,8 @@ public class game : MonoBehaviour {
 				}
 			}
 			//medium
-			if(p.x > here2 && p.x < here2 + ooo &&
-			   p.y < Screen.height + aaa*1.2f*4 && p.y > Screen.height + aaa*1.2f*4 + aaa){
+			if(p.x > menux && p.x < menux + menuwidth &&
+			   p.y < Screen.height + menuheight*1.2f*4 && p.y > Screen.height + menuheight*1.2f*4 + menuheight){
 				
 				if(difficulty == 1 || difficulty == 3){
 					difficulty = 2;
@@ -115,8 +114,8 @@ public class game : MonoBehaviour {
 				}
 			}
 			//Hard
-			if(p.x > here2 && p.x < here2 + ooo &&
-			   p.y < Screen.height + aaa*1.2f*5 && p.y > Screen.height + aaa*1.2f*5 + aaa){
+			if(p.x > menux && p.x < menux + menuwidth &&
+			   p.y < Screen.height + menuheight*1.2f*5 && p.y > Screen.height + menuheight*1.2f*5 + menuheight){
 				
 				if(difficulty == 1 || difficulty == 2){
 					difficulty = 3;
@@ -126,8 +125,8 @@ public class game : MonoBehaviour {
 			#endregion
 			
 			//play
-			mousex = (int)Mathf.Floor((p.x - here) / buttonwidth);
-			mousey = (int)Mathf.Floor((p.y - okthen) / buttonheight);
+			mousex = (int)Mathf.Floor((p.x - boardx) / buttonwidth);
+			mousey = (int)Mathf.Floor((p.y - boardy) / buttonheight);
 			Debug.Log (mousex);
 			Debug.Log (mousey);
 			if(mousex < 3 && mousex > -1 &&
@@ -412,8 +411,8 @@ public class game : MonoBehaviour {
 			int buttonwidth = Screen.width / 8;
 			int buttonheight = Screen.height / -4;
 			
-			float here = Screen.width/2 - buttonwidth * 1.5f;
-			float okthen = Screen.height/2 - buttonheight*1.5f;
+			float boardx = Screen.width/2 - buttonwidth * 1.5f;
+			float boardy = Screen.height/2 - buttonheight*1.5f;
 			//draw reset
 			GUI.DrawTexture(new Rect(buttonwidth*0.2f ,buttonheight*-0.5f,buttonwidth*0.5f,buttonheight*-0.5f),reset);
 			
@@ -421,51 +420,51 @@ public class game : MonoBehaviour {
 				for(int y =0; y<3;y++){
 					if(gameboard[x,y] == 1){
 						//naught
-						GUI.DrawTexture(new Rect(here+buttonwidth*x,okthen+buttonheight*y,buttonwidth,buttonheight), naught);
+						GUI.DrawTexture(new Rect(boardx+buttonwidth*x,boardy+buttonheight*y,buttonwidth,buttonheight), naught);
 					}else if(gameboard[x,y] == 2){
 						//cross
-						GUI.DrawTexture(new Rect(here+buttonwidth*x,okthen+buttonheight*y,buttonwidth,buttonheight), cross);
+						GUI.DrawTexture(new Rect(boardx+buttonwidth*x,boardy+buttonheight*y,buttonwidth,buttonheight), cross);
 					}
 					else if(gameboard[x,y] == 4){
 						//naught winning positon
-						GUI.DrawTexture(new Rect(here+buttonwidth*x,okthen+buttonheight*y,buttonwidth,buttonheight), naughtwon);
+						GUI.DrawTexture(new Rect(boardx+buttonwidth*x,boardy+buttonheight*y,buttonwidth,buttonheight), naughtwon);
 					}else if(gameboard[x,y] == 5){
 						//cross winning positon
-						GUI.DrawTexture(new Rect(here+buttonwidth*x,okthen+buttonheight*y,buttonwidth,buttonheight), crosswon);
+						GUI.DrawTexture(new Rect(boardx+buttonwidth*x,boardy+buttonheight*y,buttonwidth,buttonheight), crosswon);
 					}
 				}
 			}
 
-			int ooo = Screen.width / 4;
-			int aaa = Screen.height/-9;
-			float here2 = Screen.width - ooo*1.2f;
-			float okthen2 = aaa* -1.2f;
+			int menuwidth = Screen.width / 4;
+			int menuheight = Screen.height/-9;
+			float menux = Screen.width - menuwidth*1.2f;
+			float menuy = menuheight* -1.2f;
 
 			if(gamemode == 1){
 				//1p and 2p buttons
-				GUI.DrawTexture(new Rect(here2 ,okthen2,ooo,aaa*-1),oneplayer);
-				GUI.DrawTexture(new Rect(here2 ,okthen2 - aaa*1.2f,ooo,aaa*-1),twoplayer50);
+				GUI.DrawTexture(new Rect(menux ,menuy,menuwidth,menuheight*-1),oneplayer);
+				GUI.DrawTexture(new Rect(menux ,menuy - menuheight*1.2f,menuwidth,menuheight*-1),twoplayer50);
 	
 			//1p
 			if(difficulty == 1){
-					GUI.DrawTexture(new Rect(here2 ,okthen2 - (aaa*1.2f)*2,ooo,aaa*-1),easy);
+					GUI.DrawTexture(new Rect(menux ,menuy - (menuheight*1.2f)*2,menuwidth,menuheight*-1),easy);
 			}else{
-					GUI.DrawTexture(new Rect(here2 ,okthen2 - (aaa*1.2f)*2,ooo,aaa*-1),easy50);
+					GUI.DrawTexture(new Rect(menux ,menuy - (menuheight*1.2f)*2,menuwidth,menuheight*-1),easy50);
 			}
 			if(difficulty == 2){
-					GUI.DrawTexture(new Rect(here2 ,okthen2 - (aaa*1.2f)*3,ooo,aaa*-1),medium);
+					GUI.DrawTexture(new Rect(menux ,menuy - (menuheight*1.2f)*3,menuwidth,menuheight*-1),medium);
 			}else{
-					GUI.DrawTexture(new Rect(here2 ,okthen2 - (aaa*1.2f)*3,ooo,aaa*-1),medium50);
+					GUI.DrawTexture(new Rect(menux ,menuy - (menuheight*1.2f)*3,menuwidth,menuheight*-1),medium50);
 			}
 			if(difficulty == 3){
-				GUI.DrawTexture(new Rect(here2 ,okthen2 - (aaa*1.2f)*4,ooo,aaa*-1),hard);
+				GUI.DrawTexture(new Rect(menux ,menuy - (menuheight*1.2f)*4,menuwidth,menuheight*-1),hard);
 			}else{
-					GUI.DrawTexture(new Rect(here2 ,okthen2 - (aaa*1.2f)*4,ooo,aaa*-1),hard50);
+					GUI.DrawTexture(new Rect(menux ,menuy - (menuheight*1.2f)*4,menuwidth,menuheight*-1),hard50);
 			}
 
 			}else{
-				GUI.DrawTexture(new Rect(here2 ,okthen2,ooo,aaa*-1),oneplayer50);
-				GUI.DrawTexture(new Rect(here2 ,okthen2 - aaa*1.2f,ooo,aaa*-1),twoplayer);
+				GUI.DrawTexture(new Rect(menux ,menuy,menuwidth,menuheight*-1),oneplayer50);
+				GUI.DrawTexture(new Rect(menux ,menuy - menuheight*1.2f,menuwidth,menuheight*-1),twoplayer);
 
 			}
 	
