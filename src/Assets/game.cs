@@ -134,13 +134,13 @@ public class game : MonoBehaviour {
 			   gameboard[mousex,mousey] == 0 && checkDone() == 0){
 				if(turn == 1){
 					gameboard[mousex,mousey] = 1;
-					checkStuff();
+					checkResult();
 					turn = 2;
 					
 				}
 				else if (turn == 2 && gamemode == 2){
 					gameboard[mousex,mousey] = 2;
-					checkStuff();
+					checkResult();
 					turn =1;
 				}
 			}
@@ -150,13 +150,13 @@ public class game : MonoBehaviour {
 			dontWin = true;
 			aiMove ();
 			dontWin = false;
-			checkStuff();
+			checkResult();
 			turn =1;
 		}
 
 	}
 
-	void checkStuff (){
+	void checkResult (){
 		if(!dontWin){
 			int winner = checkDone();
 			if(winner == 1 ){
